@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+/// <summary>
+/// Serializable, so Unity can store it inside other serialized fields.
+/// </summary>
+[System.Serializable]
+public class PunktyCLR
+{
+    public Vector2 Position;
+    public bool IsCleared;
+}
