@@ -6,6 +6,6 @@ using System;
 [System.Serializable]
 public class PunktyCLR
 {
-    public Vector2 Position;
-    public bool IsCleared;
+    public Vector2 pkt;
+    public bool clr;
 }

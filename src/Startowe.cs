@@ -30,9 +30,9 @@ public class Startowe : MonoBehaviour {
 		SaveLoad.Load();
 		Prezydent.uruchomiony=1;
 		
-		// muzyka==1 means music is off, so the looping source on SoundHolder is disabled rather
+		// MusicOff==1 means music is off, so the looping source on SoundHolder is disabled rather
 		// than played.
-		if  (Prezydent.muzyka==1) {
+		if  (Prezydent.MusicOff==1) {
 			GameObject.Find ("SoundHolder").GetComponent<AudioSource>().enabled=false;
 		}
 		else {

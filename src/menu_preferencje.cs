@@ -26,13 +26,13 @@ public class menu_preferencje : MonoBehaviour {
 		}
 		
 		// A visible muzykaTN or efektyTN image means that sound is off (value 1).
-		if (Prezydent.muzyka==0) {
+		if (Prezydent.MusicOff==0) {
 			muzykaTN.enabled=false;
 		}
 		else {
 			muzykaTN.enabled=true;
 		}
-		if (Prezydent.efekty==0) {
+		if (Prezydent.EffectsOff==0) {
 			efektyTN.enabled=false;
 		}
 		else {
@@ -65,13 +65,13 @@ public class menu_preferencje : MonoBehaviour {
 			muzykaTN.enabled=go.GetComponent<UnityEngine.UI.Image>().enabled;
 			if (muzykaTN.enabled)
 			{
-				Prezydent.muzyka=1; 
+				Prezydent.MusicOff=1; 
 				GameObject.Find ("SoundHolder").GetComponent<AudioSource>().enabled=false;
 				
 			}
 			else
 			{
-				Prezydent.muzyka=0; 
+				Prezydent.MusicOff=0; 
 				GameObject.Find ("SoundHolder").GetComponent<AudioSource>().enabled=true;
 				GameObject.Find ("SoundHolder").GetComponent<AudioSource>().Play();
 				
@@ -83,10 +83,10 @@ public class menu_preferencje : MonoBehaviour {
 			efektyTN.enabled=go.GetComponent<UnityEngine.UI.Image>().enabled;
 			if (efektyTN.enabled)
 			{
-				Prezydent.efekty=1;}
+				Prezydent.EffectsOff=1;}
 			else
 			{
-				Prezydent.efekty=0; }
+				Prezydent.EffectsOff=0; }
 			
 		}
 		// Save then Load keeps memory equal to the saved data.
