@@ -44,11 +44,14 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position) => ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
 	}
 
+	/// <summary>Plays from Play on, while it is enabled.</summary>
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
+		bool played;
 
-		public void Play() => isPlaying = true;
+		public bool isPlaying => enabled && played;
+
+		public void Play() => played = true;
 	}
 
 	public class Animator : Behaviour
