@@ -374,7 +374,7 @@ public class RuchMyszki : MonoBehaviour
 
 			for (int gi = 0; gi <= Punkowrter; gi++) {
 				float numerK = (float)gi / (float)Punkowrter;
-				Vector3 PStart = CalculateBezierPoint (numerK, KrzywePlanszy[i].P1, KrzywePlanszy[i].A1, KrzywePlanszy[i].A2, KrzywePlanszy[i].P2);
+				Vector3 PStart = CalculateBezierPoint (numerK, KrzywePlanszy[i].P1, KrzywePlanszy[i].A2, KrzywePlanszy[i].A1, KrzywePlanszy[i].P2);
 				PunktyCLS [g] = new PunktyCLR ();
 				PunktyCLS [g].pkt = Vector2.zero;
 				PunktyCLS [g].pkt = PStart;
