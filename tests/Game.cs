@@ -9,13 +9,19 @@ static class Game
 	public static void Saved(Action progress = null)
 	{
 		Folder.Use();
+		Clear();
+		progress?.Invoke();
+		SaveLoad.Save();
+	}
+
+	/// <summary>Clears Prezydent's slots and settings in memory.</summary>
+	public static void Clear()
+	{
 		Array.Clear(Prezydent.Done);
 		Array.Clear(Prezydent.Stars);
 		Array.Clear(Prezydent.Punkty);
 		Prezydent.MusicOff = 0;
 		Prezydent.EffectsOff = 0;
-		progress?.Invoke();
-		SaveLoad.Save();
 	}
 
 	/// <summary>Starts the game and plays the command lines; returns what it printed.</summary>

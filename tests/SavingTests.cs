@@ -23,11 +23,7 @@ public class SavingTests
 		Prezydent.MusicOff = 1;
 		Prezydent.EffectsOff = 1;
 		SaveLoad.Save();
-		Array.Clear(Prezydent.Done);
-		Array.Clear(Prezydent.Stars);
-		Array.Clear(Prezydent.Punkty);
-		Prezydent.MusicOff = 0;
-		Prezydent.EffectsOff = 0;
+		Game.Clear();
 
 		SaveLoad.Load();
 

@@ -69,6 +69,7 @@ namespace UnityEngine.SceneManagement
 			foreach (MonoBehaviour b in Behaviours(objects))
 				if (b.started && Live(b))
 					Send(b, "Update");
+			coroutines.RemoveAll(c => c.owner.destroyed);
 			foreach (var c in coroutines.ToArray())
 				if (!c.owner.destroyed && clock >= c.resume - 1e-6)
 				{
