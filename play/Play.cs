@@ -124,8 +124,8 @@ public static class Play
 			parts.Add("audio " + (audio.enabled ? "on" : "off") + (audio.isPlaying ? " playing" : ""));
 		if (o.GetComponent<Renderer>() is Renderer renderer && renderer.enabled)
 		{
-			Vector3 p = renderer.transform.position;
-			parts.Add(string.Format(CultureInfo.InvariantCulture, "at {0:F0},{1:F0}", (p.x / 6.25f + 0.5f) * Screen.width, (p.y / 10 + 0.5f) * Screen.height));
+			Vector3 p = renderer.transform.position, corner = Camera.main.ViewportToWorldPoint(new Vector3(1, 1, 0));
+			parts.Add(string.Format(CultureInfo.InvariantCulture, "at {0:F0},{1:F0}", (p.x / corner.x + 1) / 2 * Screen.width, (p.y / corner.y + 1) / 2 * Screen.height));
 		}
 		return o.name + (parts.Count > 0 ? ": " + string.Join(", ", parts) : "");
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>Plays the game through the player's own start and commands, in the tests' data folder.</summary>
@@ -23,6 +24,9 @@ static class Game
 		Prezydent.MusicOff = 0;
 		Prezydent.EffectsOff = 0;
 	}
+
+	/// <summary>A component of the active object of that name.</summary>
+	public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 
 	/// <summary>Starts the game and plays the command lines; returns what it printed.</summary>
 	public static string Run(string commands)

@@ -9,7 +9,7 @@ using Xunit;
 
 public class LevelTests
 {
-	const string ToLevelOne = "wait 2.1\nclick ButtonPlay\nwait 0.6\nclick Button 1\nwait 0.7\nclick Button 1\nwait 1.1\nwait 3";
+	const string ToLevelOne = MenuTests.ToWorlds + "\nclick Button 1\nwait 0.7\nclick Button 1\nwait 1.1\nwait 3";
 
 	/// <summary>Level 1's curves from poziomy.txt: start, its control, end, the end's control.</summary>
 	static float[] LevelOne()
@@ -27,9 +27,7 @@ public class LevelTests
 		return Touch(c[curve * 8 + end * 4], c[curve * 8 + end * 4 + 1]);
 	}
 
-	static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
-
-	static float Pattern() => ((Texture2D)Get<Renderer>("PlaneSource").sharedMaterial.mainTexture).GetPixels(0, 0, 320, 512, 0).Sum(p => p.a);
+	static float Pattern() => ((Texture2D)Game.Get<Renderer>("PlaneSource").sharedMaterial.mainTexture).GetPixels(0, 0, 320, 512, 0).Sum(p => p.a);
 
 	[Fact]
 	public void TracingTheCurveThroughThePointsScoresAndSaves()
@@ -47,16 +45,16 @@ public class LevelTests
 			}
 		Game.Then(trace + "release\nwait 6");
 
-		Assert.Equal(1, Get<RuchMyszki>("PlaneDraw").koniec);
-		Assert.True(int.Parse(Get<Text>("TextPodCompare").text.TrimEnd('%')) >= 51);
-		Assert.StartsWith("Star", Get<Image>("ImageGwiazdki").sprite.name);
+		Assert.Equal(1, Game.Get<RuchMyszki>("PlaneDraw").koniec);
+		Assert.True(int.Parse(Game.Get<Text>("TextPodCompare").text.TrimEnd('%')) >= 51);
+		Assert.StartsWith("Star", Game.Get<Image>("ImageGwiazdki").sprite.name);
 		Assert.NotNull(GameObject.Find("ButtonFoward"));
 
 		Assert.EndsWith("scene MenuPoziom\n", Game.Then("click ButtonBack\nwait 0.6"));
 		Array.Clear(Prezydent.Done);
 		SaveLoad.Load();
 		Assert.True(Prezydent.Done[1] >= 0.51f && Prezydent.Stars[1] >= 1 && Prezydent.Punkty[1] > 0);
-		Assert.True(Get<Image>("ImageGwiazdki 1").enabled);
+		Assert.True(Game.Get<Image>("ImageGwiazdki 1").enabled);
 	}
 
 	[Fact]
@@ -64,14 +62,14 @@ public class LevelTests
 	{
 		Game.Saved();
 		Game.Run(ToLevelOne);
-		string before = Get<Text>("TextZegar01").text;
+		string before = Game.Get<Text>("TextZegar01").text;
 		float sketched = Pattern();
 		Game.Then(TouchPoint(0, 0) + "release\nwait 1");
-		Assert.Equal(int.Parse(before) - 1, int.Parse(Get<Text>("TextZegar01").text));
+		Assert.Equal(int.Parse(before) - 1, int.Parse(Game.Get<Text>("TextZegar01").text));
 
 		Game.Then("wait 8");
 
-		Assert.Equal(2, Get<RuchMyszki>("PlaneDraw").koniec);
+		Assert.Equal(2, Game.Get<RuchMyszki>("PlaneDraw").koniec);
 		Assert.True(Pattern() < sketched * 0.2f);
 		Assert.NotNull(GameObject.Find("ButtonBack"));
 		Assert.Null(GameObject.Find("ButtonFoward"));
@@ -84,14 +82,14 @@ public class LevelTests
 	{
 		Game.Saved();
 		Game.Run(ToLevelOne);
-		RuchMyszki level = Get<RuchMyszki>("PlaneDraw");
+		RuchMyszki level = Game.Get<RuchMyszki>("PlaneDraw");
 
 		Game.Then(TouchPoint(1, 1) + TouchPoint(0, 0) + TouchPoint(1, 1));
 		Assert.Equal(1, level.PunktNaTrasie);
-		Assert.Equal(-2, Get<ObslugaPunktu>("Punkt002").stan);
+		Assert.Equal(-2, Game.Get<ObslugaPunktu>("Punkt002").stan);
 
 		Game.Then(TouchPoint(0, 1));
 		Assert.Equal(2, level.PunktNaTrasie);
-		Assert.Equal(1, Get<ObslugaPunktu>("Punkt001").stan);
+		Assert.Equal(1, Game.Get<ObslugaPunktu>("Punkt001").stan);
 	}
 }

@@ -7,14 +7,12 @@ using Xunit;
 
 public class MenuTests
 {
-	const string ToWorlds = "wait 2.1\nclick ButtonPlay\nwait 0.6";
+	internal const string ToWorlds = "wait 2.1\nclick ButtonPlay\nwait 0.6";
 	const string ToSettings = "wait 2.1\nclick ButtonPrefs\nwait 0.6";
 
-	static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+	static string Shown(string name) => Game.Get<Text>(name).text;
 
-	static string Shown(string name) => Get<Text>(name).text;
-
-	static bool Open(string name) => Get<EventTrigger>(name).enabled;
+	static bool Open(string name) => Game.Get<EventTrigger>(name).enabled;
 
 	[Fact]
 	public void IntroShowsForTwoSecondsThenStart()
@@ -34,7 +32,7 @@ public class MenuTests
 		File.Delete(Folder.Save);
 		Game.Run("wait 2.1");
 		Assert.True(File.Exists(Folder.Save));
-		Assert.True(Get<AudioSource>("SoundHolder").isPlaying);
+		Assert.True(Game.Get<AudioSource>("SoundHolder").isPlaying);
 
 		Game.Saved(() => { Prezydent.Punkty[4] = 70; Prezydent.MusicOff = 1; });
 		Prezydent.Punkty[4] = 0;
@@ -42,7 +40,7 @@ public class MenuTests
 		Game.Run("wait 2.1");
 
 		Assert.Equal(70, Prezydent.Punkty[4]);
-		Assert.False(Get<AudioSource>("SoundHolder").isPlaying);
+		Assert.False(Game.Get<AudioSource>("SoundHolder").isPlaying);
 	}
 
 	[Fact]
@@ -81,12 +79,12 @@ public class MenuTests
 		Assert.Equal("1200", Shown("TextScore"));
 		Assert.True(Open("Button 1") && Open("Button 2"));
 		Assert.False(Open("Button 3"));
-		Assert.Equal("zakrycie3", Get<Image>("ImageZakrycie 3").overrideSprite.name);
-		Assert.Equal("zakrycie0", Get<Image>("ImageZakrycie 4").overrideSprite.name);
+		Assert.Equal("zakrycie3", Game.Get<Image>("ImageZakrycie 3").overrideSprite.name);
+		Assert.Equal("zakrycie0", Game.Get<Image>("ImageZakrycie 4").overrideSprite.name);
 		Assert.Equal("no Button 3\n", Game.Then("click Button 3\nwait 1"));
 
 		Game.Then("click Button 2\nwait 0.5");
-		Assert.True(Get<Transform>("Button 1").localScale.x < 0.5f);
+		Assert.True(Game.Get<Transform>("Button 1").localScale.x < 0.5f);
 		Assert.EndsWith("scene MenuPoziom\n", Game.Then("wait 0.1"));
 		Assert.Equal(1, Prezydent.Kraina);
 
@@ -111,15 +109,15 @@ public class MenuTests
 
 		Assert.Equal("3000", Shown("TextScore"));
 		Assert.Equal("3005", Shown("TextPunkty"));
-		Texture2D map = Get<Image>("ImagePlansza 1").sprite.texture;
+		Texture2D map = Game.Get<Image>("ImagePlansza 1").sprite.texture;
 		for (int cell = 0; cell < 9; cell++)
 			Assert.Contains(map.GetPixels(161 * (cell % 3), 770 - 257 * (cell / 3) - 256, 160, 256, 0), p => p.a > 0);
 		for (int k = 1; k <= 3; k++)
-			Assert.Equal("Star" + k, Get<Image>("ImageGwiazdki " + k).sprite.name);
+			Assert.Equal("Star" + k, Game.Get<Image>("ImageGwiazdki " + k).sprite.name);
 		Assert.True(Open("Button 4"));
-		Assert.False(Get<Image>("ImageZakrycie 4").enabled);
+		Assert.False(Game.Get<Image>("ImageZakrycie 4").enabled);
 		Assert.False(Open("Button 5"));
-		Assert.True(Get<Image>("ImageZakrycie 5").enabled);
+		Assert.True(Game.Get<Image>("ImageZakrycie 5").enabled);
 		Assert.Null(GameObject.Find("ScrollbarTYP"));
 		Assert.EndsWith("scene MenuKraina\n", Game.Then("click ButtonExit\nwait 0.2"));
 
@@ -133,13 +131,13 @@ public class MenuTests
 	{
 		Game.Saved();
 		Game.Run(ToSettings + "\nclick Button 1\nclick Button 2");
-		Assert.False(Get<AudioSource>("SoundHolder").enabled);
+		Assert.False(Game.Get<AudioSource>("SoundHolder").enabled);
 		Prezydent.MusicOff = Prezydent.EffectsOff = 0;
 		SaveLoad.Load();
 		Assert.Equal((1, 1), (Prezydent.MusicOff, Prezydent.EffectsOff));
 
 		Game.Then("click Button 1");
-		Assert.True(Get<AudioSource>("SoundHolder").isPlaying);
+		Assert.True(Game.Get<AudioSource>("SoundHolder").isPlaying);
 		SaveLoad.Load();
 		Assert.Equal(0, Prezydent.MusicOff);
 	}
@@ -149,13 +147,13 @@ public class MenuTests
 	{
 		Game.Saved(() => Prezydent.Done[1] = 0.9f);
 		Game.Run(ToSettings + "\nclick Button 3");
-		Assert.True(Get<Image>("Pytanie").enabled);
-		Assert.False(Get<Button>("Button 1").enabled);
+		Assert.True(Game.Get<Image>("Pytanie").enabled);
+		Assert.False(Game.Get<Button>("Button 1").enabled);
 
 		Game.Then("click nie\nwait 1.1");
 		Assert.Equal(0.9f, Prezydent.Done[1]);
-		Assert.True(Get<Button>("Button 1").enabled);
-		Assert.False(Get<Image>("tak").enabled);
+		Assert.True(Game.Get<Button>("Button 1").enabled);
+		Assert.False(Game.Get<Image>("tak").enabled);
 
 		Game.Then("click Button 3\nclick tak\nwait 1.1");
 		Prezydent.Done[1] = 0.9f;
@@ -187,7 +185,7 @@ public class MenuTests
 		Prezydent.Poziom = 9;
 		Application.LoadLevel("Poziom");
 		Game.Then("wait 0.1");
-		Get<RuchMyszki>("PlaneDraw").NextLevel();
+		Game.Get<RuchMyszki>("PlaneDraw").NextLevel();
 
 		Assert.EndsWith("scene End\n", Game.Then("wait 0.6"));
 		Assert.Equal("30", Shown("TextScore"));

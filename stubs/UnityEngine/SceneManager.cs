@@ -66,9 +66,7 @@ namespace UnityEngine.SceneManagement
 					b.started = true;
 					Send(b, "Start");
 				}
-			foreach (MonoBehaviour b in Behaviours(objects))
-				if (b.started && Live(b))
-					Send(b, "Update");
+			SendToStarted("Update");
 			coroutines.RemoveAll(c => c.owner.destroyed);
 			foreach (var c in coroutines.ToArray())
 				if (!c.owner.destroyed && clock >= c.resume - 1e-6)
@@ -76,12 +74,17 @@ namespace UnityEngine.SceneManagement
 					coroutines.Remove(c);
 					Resume(c.owner, c.routine);
 				}
-			foreach (MonoBehaviour b in Behaviours(objects))
-				if (b.started && Live(b))
-					Send(b, "OnGUI");
+			SendToStarted("OnGUI");
 			CheckTriggers();
 			if (pending != null)
 				Load(pending);
+		}
+
+		static void SendToStarted(string message)
+		{
+			foreach (MonoBehaviour b in Behaviours(objects))
+				if (b.started && Live(b))
+					Send(b, message);
 		}
 
 		static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
