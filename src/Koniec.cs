@@ -9,12 +9,12 @@ public class Koniec : MonoBehaviour
     void Start()
     {
         int c = 0;
-        // Sums only entries 0 to 80 (index x * 9 + y, a 9 by 9 block) of the 100 saved scores.
+        // Sums only entries 1 to 81 (index x * 9 + y + 1, a 9 by 9 block) of the 100 saved scores.
         for (int x = 0; x < 9; x++)
         {
             for (int y = 0; y < 9; y++)
             {
-                c = c + Prezydent.Punkty[x * 9 + y];
+                c = c + Prezydent.Punkty[x * 9 + y + 1];
             }
         }
         score.text = c.ToString();

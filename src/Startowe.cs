@@ -60,11 +60,11 @@ public class Startowe : MonoBehaviour {
 
 	public void LoadDevelop()
 	{
-		// Slots 0..80 (nine worlds of nine levels) are marked done with stars and points. Slots
-		// 81..99 are cleared.
+		// Slots 1..81 (nine worlds of nine levels) are marked done with stars and points. Slot 0 and
+		// slots 82..99 are cleared.
 		for (int v=0; v<100; v++)
 		{
-			if (v>80)
+			if (v>81||v==0)
 			{
 				Prezydent.Done[v]=0;
 				Prezydent.Stars[v]=0;

@@ -16,12 +16,12 @@ public class menu_krain : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		punkty=0;
-		// Total score over slots 0..80, the nine worlds of nine levels.
+		// Total score over slots 1..81, the nine worlds of nine levels.
 		for (int i=0; i<9; i=i+1) 
 		{
 			for (int j=0; j<9; j=j+1) 
 			{
-				punkty=punkty+Prezydent.Punkty[i*9+j];
+				punkty=punkty+Prezydent.Punkty[i*9+j+1];
 			}
 		}
 

@@ -43,7 +43,7 @@ public class menu_poziomow : MonoBehaviour {
 		{
 			for (int j=0; j<9; j=j+1) 
 			{
-				punkty=punkty+Prezydent.Punkty[i*9+j];
+				punkty=punkty+Prezydent.Punkty[i*9+j+1];
 			}
 		}
 		UnityEngine.UI.Text TextScore=GameObject.Find("Canvas").GetComponentInChildren<UnityEngine.UI.Text>(); 

@@ -52,15 +52,15 @@ public class MenuTests
 
 		Assert.Equal(1, Prezydent.devel);
 		Assert.True(Open("Button 9"));
-		Array0To80Done();
+		Slots1To81Done();
 		SaveLoad.Load();
-		Array0To80Done();
+		Slots1To81Done();
 	}
 
-	static void Array0To80Done()
+	static void Slots1To81Done()
 	{
-		Assert.All(Enumerable.Range(0, 81), i => Assert.Equal(10000, Prezydent.Punkty[i]));
-		Assert.Equal(0, Prezydent.Done[81]);
+		Assert.All(Enumerable.Range(1, 81), i => Assert.Equal(10000, Prezydent.Punkty[i]));
+		Assert.Equal(0, Prezydent.Done[0]);
 	}
 
 	[Fact]
@@ -179,7 +179,7 @@ public class MenuTests
 	[Fact]
 	public void TheEndFollowsTheLastLevelAndShowsTheScore()
 	{
-		Game.Saved(() => { Prezydent.Punkty[1] = 10; Prezydent.Punkty[80] = 20; });
+		Game.Saved(() => { Prezydent.Punkty[1] = 10; Prezydent.Punkty[80] = 20; Prezydent.Punkty[81] = 40; });
 		Game.Run("wait 2.1");
 		Prezydent.Kraina = 8;
 		Prezydent.Poziom = 9;
@@ -188,7 +188,7 @@ public class MenuTests
 		Game.Get<RuchMyszki>("PlaneDraw").NextLevel();
 
 		Assert.EndsWith("scene End\n", Game.Then("wait 0.6"));
-		Assert.Equal("30", Shown("TextScore"));
+		Assert.Equal("70", Shown("TextScore"));
 		Assert.EndsWith("scene MenuPoziom\n", Game.Then("click ButtonBack\nwait 0.6"));
 		Assert.Equal(0, Prezydent.Kraina);
 
