@@ -35,17 +35,17 @@ public class LevelTests
 		Game.Saved();
 		Game.Run(ToLevelOne);
 		float[] c = LevelOne();
+		RuchMyszki level = Game.Get<RuchMyszki>("PlaneDraw");
 		StringBuilder trace = new StringBuilder();
 		for (int k = 0; k < c.Length; k += 8)
 			for (float t = 0; t <= 1.001f; t += 0.05f)
 			{
-				float u = 1 - t;
-				trace.Append(Touch(u * u * u * c[k] + 3 * u * u * t * c[k + 2] + 3 * u * t * t * c[k + 6] + t * t * t * c[k + 4],
-					u * u * u * c[k + 1] + 3 * u * u * t * c[k + 3] + 3 * u * t * t * c[k + 7] + t * t * t * c[k + 5]));
+				Vector3 p = level.CalculateBezierPoint(t, new Vector3(c[k], c[k + 1], 0), new Vector3(c[k + 2], c[k + 3], 0), new Vector3(c[k + 6], c[k + 7], 0), new Vector3(c[k + 4], c[k + 5], 0));
+				trace.Append(Touch(p.x, p.y));
 			}
 		Game.Then(trace + "release\nwait 6");
 
-		Assert.Equal(1, Game.Get<RuchMyszki>("PlaneDraw").koniec);
+		Assert.Equal(1, level.koniec);
 		Assert.True(int.Parse(Game.Get<Text>("TextPodCompare").text.TrimEnd('%')) >= 51);
 		Assert.StartsWith("Star", Game.Get<Image>("ImageGwiazdki").sprite.name);
 		Assert.NotNull(GameObject.Find("ButtonFoward"));
