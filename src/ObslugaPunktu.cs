@@ -112,7 +112,6 @@ public class ObslugaPunktu : MonoBehaviour {
     }
     private void OnTriggerEnter(Collider other)
     {
-        ruch = 0f;
         int n = go.GetComponent<RuchMyszki>().PunktNaTrasie;
         //ostatni
         if (transform.name == (PunktowLacznie-1).ToString("Punkt000") && stan < 0 && PunktowLacznie-1==n)
@@ -126,6 +125,7 @@ public class ObslugaPunktu : MonoBehaviour {
             // wy*0.4 from 5 - 0.8*wy.
             MiejsceDocelowe = new Vector3(Camera.main.ViewportToWorldPoint(new Vector3(0, 0,0)).x + sz * skalaPunktow * y + sz, 5 - wy * 0.8f-wy*skalaPunktow*x, 0);
             stan = 2;
+            ruch = 0f;
         }
         else
         {
@@ -150,6 +150,7 @@ public class ObslugaPunktu : MonoBehaviour {
                     y = a - x * punktowWLinii;
                     MiejsceDocelowe = new Vector3(Camera.main.ViewportToWorldPoint(new Vector3(0, 0, 0)).x + sz * skalaPunktow * y + sz, 5-wy*0.8f - wy*skalaPunktow * x , 0);
                     stan = 1;
+                    ruch = 0f;
                     Nowy();
                 }
 

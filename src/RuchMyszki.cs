@@ -247,7 +247,7 @@ public class RuchMyszki : MonoBehaviour
 					string[] Punkty_dwa = Punkty_plik [wiersz].Split (',');
 
 					for (int i = 0; i < Punkty_dwa.Length; i += 2) {
-						PunktyKrzywej.Add (new Vector2 (float.Parse (Punkty_dwa [i].Trim ()), float.Parse (Punkty_dwa [i + 1].Trim ())));
+						PunktyKrzywej.Add (new Vector2 (float.Parse (Punkty_dwa [i].Trim (), System.Globalization.CultureInfo.InvariantCulture), float.Parse (Punkty_dwa [i + 1].Trim (), System.Globalization.CultureInfo.InvariantCulture)));
 					}
 					flaga = true;
 				}
@@ -400,7 +400,7 @@ public class RuchMyszki : MonoBehaviour
 		List<Vector2> PunktyKrzywej2 = new List<Vector2>();
 		string[] Punkty_dwa2 = cls [0].Split (',');
 		for (int i = 0; i < Punkty_dwa2.Length; i += 2) {
-			PunktyKrzywej2.Add (new Vector2 (float.Parse (Punkty_dwa2 [i].Trim ()), float.Parse (Punkty_dwa2 [i + 1].Trim ())));
+			PunktyKrzywej2.Add (new Vector2 (float.Parse (Punkty_dwa2 [i].Trim (), System.Globalization.CultureInfo.InvariantCulture), float.Parse (Punkty_dwa2 [i + 1].Trim (), System.Globalization.CultureInfo.InvariantCulture)));
 		}
 
 		Podsumowanie = GameObject.Find ("PlanePodsumowanie");
@@ -1075,8 +1075,8 @@ public class RuchMyszki : MonoBehaviour
     	int widthc = cel.width;
     	int heightc = cel.height;
 
-    	float skalaX = widthz/widthc;
-    	float skalaY = heightz/heightc;
+    	float skalaX = (float)widthz/widthc;
+    	float skalaY = (float)heightz/heightc;
 
     	Color[] SourceColorP = zrodlo.GetPixels(0, 0, widthz, heightz, 0);
 		Color[] cel_a = new Color[widthc * heightc];

@@ -41,7 +41,10 @@ public class SaveLoad {
 		
 		// The returned object is unused, because deserializing already fills Prezydent through
 		// SaveData's constructor.
-		data = (SaveData) bf.Deserialize(stream);
-		stream.Close();	
+		try {
+			data = (SaveData) bf.Deserialize(stream);
+		} finally {
+			stream.Close();
+		}
 	}
 }

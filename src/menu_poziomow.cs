@@ -121,14 +121,14 @@ public class menu_poziomow : MonoBehaviour {
 					// control. Values run 0..1 in cell units.
 					for (int k=0; k<number.Length; k=k+8)
 					{
-						pocz.x=float.Parse(number[k].Trim());
-						pocz.y=float.Parse(number[k+1].Trim());
-						cpocz.x=float.Parse(number[k+2].Trim());
-						cpocz.y=float.Parse(number[k+3].Trim());
-						ckon.x=float.Parse(number[k+4].Trim());
-						ckon.y=float.Parse(number[k+5].Trim());
-						ckon1.x=float.Parse(number[k+6].Trim());
-						ckon1.y=float.Parse(number[k+7].Trim());
+						pocz.x=float.Parse(number[k].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						pocz.y=float.Parse(number[k+1].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						cpocz.x=float.Parse(number[k+2].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						cpocz.y=float.Parse(number[k+3].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						ckon.x=float.Parse(number[k+4].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						ckon.y=float.Parse(number[k+5].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						ckon1.x=float.Parse(number[k+6].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						ckon1.y=float.Parse(number[k+7].Trim(), System.Globalization.CultureInfo.InvariantCulture);
 						
 						{
 							// Control order is start, control1, control2, end. The curve is drawn

@@ -136,10 +136,10 @@ public class menu_preferencje : MonoBehaviour {
 	public void OpenGooglePage() {
 		string gspUrl = "https://play.google.com/store/apps/details?id=YOUR_APP_ID";
 		string packageN = "market://details?id=YOUR_APP_ID";
-		float zegar=Time.timeSinceLevelLoad;
-		Application.OpenURL(packageN);
-
-		if ((Time.timeSinceLevelLoad-zegar)<=1)
+		bool installed = checkPackageAppIsPresent("com.android.vending");
+		if (installed)
+			Application.OpenURL(packageN);
+		else
 		{
 			Application.OpenURL(gspUrl);
 		}

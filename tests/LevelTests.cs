@@ -58,6 +58,28 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void TheCurvesReadTheSameOnADeviceThatWritesADecimalComma()
+	{
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Game.Saved();
+			Game.Run(MenuTests.ToWorlds + "\nclick Button 1\nwait 0.7");
+			Assert.Contains(Game.Get<Image>("ImagePlansza 1").sprite.texture.GetPixels(0, 770 - 256, 160, 256, 0), p => p.a > 0);
+
+			Game.Then("click Button 1\nwait 1.1\nwait 3\n" + TouchPoint(0, 0) + "release");
+			Assert.NotEqual(-1, Game.Get<RuchMyszki>("PlaneDraw").CzasStart);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		}
+	}
+
+	[Fact]
 	public void TheLevelEndsWhenTheTimeRunsOut()
 	{
 		Game.Saved();

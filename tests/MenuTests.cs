@@ -166,11 +166,12 @@ public class MenuTests
 	{
 		Game.Saved();
 		Game.Run(ToSettings);
-		AndroidJavaObject.installedPackages.Add("com.facebook.katana");
+		AndroidJavaObject.installedPackages.AddRange(new[] { "com.facebook.katana", "com.android.vending" });
 		Assert.Equal("open fb://page/YOUR_PAGE_ID\n", Game.Then("click Button 4"));
+		Assert.Equal("open market://details?id=YOUR_APP_ID\n", Game.Then("click Button 5"));
 		AndroidJavaObject.installedPackages.Clear();
 		Assert.Equal("open https://www.facebook.com/YOUR_PAGE\n", Game.Then("click Button 4"));
-		Assert.StartsWith("open market://details?id=YOUR_APP_ID\n", Game.Then("click Button 5"));
+		Assert.Equal("open https://play.google.com/store/apps/details?id=YOUR_APP_ID\n", Game.Then("click Button 5"));
 
 		Assert.EndsWith("scene Start\n", Game.Then("click ButtonExit\nwait 0.2"));
 		Assert.EndsWith("scene MenuKraina\n", Game.Run(ToWorlds + "\nclick Button Prefs\nwait 0.7\nclick ButtonExit\nwait 0.2"));
