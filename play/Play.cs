@@ -22,6 +22,7 @@ public static class Play
 	{
 		SceneManager.output = output;
 		Application.persistentDataPath = Directory.GetCurrentDirectory();
+		Input.mouseHeld = false;
 		Register("Intro", BuildIntro);
 		Register("Start", BuildStart);
 		Register("MenuKraina", BuildMenuKraina);

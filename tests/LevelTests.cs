@@ -70,7 +70,7 @@ public class LevelTests
 			Game.Run(MenuTests.ToWorlds + "\nclick Button 1\nwait 0.7");
 			Assert.Contains(Game.Get<Image>("ImagePlansza 1").sprite.texture.GetPixels(0, 770 - 256, 160, 256, 0), p => p.a > 0);
 
-			Game.Then("click Button 1\nwait 1.1\nwait 3\n" + TouchPoint(0, 0) + "release");
+			Game.Then("click Button 1\nwait 1.1\nwait 3\n" + TouchPoint(0, 0));
 			Assert.NotEqual(-1, Game.Get<RuchMyszki>("PlaneDraw").CzasStart);
 		}
 		finally
