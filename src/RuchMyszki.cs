@@ -184,7 +184,7 @@ public class RuchMyszki : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		baseTexture = Instantiate (sourceTexture) as Texture2D;
+		baseTexture = Instantiate (sourceTexture);
 
     	Renderer rend = GetComponent<Renderer>();
 		rend.enabled = true;
@@ -219,7 +219,7 @@ public class RuchMyszki : MonoBehaviour
 		Wzor.transform.localScale = transform.localScale;
 		Wzor.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z + 1);
 
-		base_wzorTexture = Instantiate (wzorTexture) as Texture2D;
+		base_wzorTexture = Instantiate (wzorTexture);
 
 		rend = Wzor.GetComponent<Renderer>();
 		rend.enabled = true;
@@ -323,11 +323,11 @@ public class RuchMyszki : MonoBehaviour
 			int dokladnosc = 25;
 
 			for (int wiersz2 = 1; wiersz2 <= dokladnosc; wiersz2++) {
-				float numerK = (float)wiersz2 / (float)dokladnosc;
+				float numerK = (float)wiersz2 / dokladnosc;
 				Vector3 PStop = CalculateBezierPoint (numerK, p1, a2, a1, p2);
 				dlugosc_krzywej += Vector3.Distance (PStart, PStop);
 
-				Drawing.PaintLine (new Vector2 ((PStart.x / (float)base_wzorTexture.width) * 160, (PStart.y / (float)base_wzorTexture.height) * 256), new Vector2 ((PStop.x / (float)base_wzorTexture.width) * 160, (PStop.y / (float)base_wzorTexture.height) * 256), 3f, Color.red, 2f, ImagePodWzor.sprite.texture);
+				Drawing.PaintLine (new Vector2 ((PStart.x / base_wzorTexture.width) * 160, (PStart.y / base_wzorTexture.height) * 256), new Vector2 ((PStop.x / base_wzorTexture.width) * 160, (PStop.y / base_wzorTexture.height) * 256), 3f, Color.red, 2f, ImagePodWzor.sprite.texture);
 				PStart = PStop;
 			}
 
@@ -348,7 +348,7 @@ public class RuchMyszki : MonoBehaviour
 				float procentb = (float)numerb / TablicaRozpietosc;
 
 				for (int wiersz3 = 1; wiersz3 <= wiersz2; wiersz3++) {
-					float numerK = (float)wiersz3 / (float)wiersz2;
+					float numerK = (float)wiersz3 / wiersz2;
 					Vector3 PStop = CalculateBezierPoint (numerK, p1, a2, a1, p2);
 
 					float rozp1 = -(PStart.x - PStop.x) * maxb;
@@ -373,7 +373,7 @@ public class RuchMyszki : MonoBehaviour
 			int Punkowrter = Mathf.CeilToInt (KrzywePlanszy [i].D / step);
 
 			for (int gi = 0; gi <= Punkowrter; gi++) {
-				float numerK = (float)gi / (float)Punkowrter;
+				float numerK = (float)gi / Punkowrter;
 				Vector3 PStart = CalculateBezierPoint (numerK, KrzywePlanszy[i].P1, KrzywePlanszy[i].A2, KrzywePlanszy[i].A1, KrzywePlanszy[i].P2);
 				PunktyCLS [g] = new PunktyCLR ();
 				PunktyCLS [g].pkt = Vector2.zero;
@@ -404,7 +404,7 @@ public class RuchMyszki : MonoBehaviour
 		}
 
 		Podsumowanie = GameObject.Find ("PlanePodsumowanie");
-		base_PodsumowanieTexture = Instantiate (podsumowanieTexture) as Texture2D;
+		base_PodsumowanieTexture = Instantiate (podsumowanieTexture);
 
 		rend = Podsumowanie.GetComponent<Renderer>();
 		rend.enabled = false;
@@ -441,7 +441,7 @@ public class RuchMyszki : MonoBehaviour
 			Vector3 PStart = CalculateBezierPoint (0, p1, a2, a1, p2);
 
 			for (int gi = 1; gi <= dokladnosci; gi++) {
-				float numerK = (float)gi / (float)dokladnosci;
+				float numerK = (float)gi / dokladnosci;
 				Vector3 PStop = CalculateBezierPoint (numerK, p1, a2, a1, p2);
 
 				PunktyPOD [pktPOD] = new DwaPunkty ();
@@ -909,7 +909,7 @@ public class RuchMyszki : MonoBehaviour
 			if (CzasStart != -1) {
 				float czas = Time.realtimeSinceStartup - CzasStart;
 					
-				int punkt = Mathf.FloorToInt ((float)punktowCLS / (PlanszaCzas * 10) * (czas * 10));
+				int punkt = Mathf.FloorToInt (punktowCLS / (PlanszaCzas * 10) * (czas * 10));
 			
 				if (((punkt - czyste_pop) > 1) && (punktowCLS > punkt)) {
 					for (int j = czyste_pop; j <= punkt; j++) {

@@ -88,7 +88,7 @@ public class menu_krain : MonoBehaviour {
 				}
 				else
 				{
-					GameObject.Find (name).GetComponent<UnityEngine.UI.Image>().overrideSprite=zaslania[(int)sum];
+					GameObject.Find (name).GetComponent<UnityEngine.UI.Image>().overrideSprite=zaslania[sum];
 				}
 			}
 
