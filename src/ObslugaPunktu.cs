@@ -34,7 +34,6 @@ public class ObslugaPunktu : MonoBehaviour {
     void Start ()
     {
         PunktowLacznie = go.GetComponent<RuchMyszki>().PunktyNaTrasie;
-        RozmiarPunktu.z = GetComponent<Renderer>().bounds.size.z;
         RozmiarPunktu = new Vector3(1, 1, 1);
         RozmiarDocelowy = RozmiarPunktu * skalaPunktow;
         stan = -2;

@@ -230,9 +230,7 @@ public class RuchMyszki : MonoBehaviour
 		// trasa
 		TextAsset bindData = Resources.Load("poziomy") as TextAsset;
 		string[] Punkty_plik = bindData.text.Split("\n"[0]);
-		Vector3 Pozycja_dwa = new Vector3();
-
-		Pozycja_dwa = Vector3.zero;
+		Vector3 Pozycja_dwa = Vector3.zero;
 		bool flaga = false;
 		List<Vector2> PunktyKrzywej = new List<Vector2>();
 		for (int wiersz = 0; wiersz < Punkty_plik.Length-1; wiersz++) {
@@ -376,7 +374,6 @@ public class RuchMyszki : MonoBehaviour
 				float numerK = (float)gi / Punkowrter;
 				Vector3 PStart = CalculateBezierPoint (numerK, KrzywePlanszy[i].P1, KrzywePlanszy[i].A2, KrzywePlanszy[i].A1, KrzywePlanszy[i].P2);
 				PunktyCLS [g] = new PunktyCLR ();
-				PunktyCLS [g].pkt = Vector2.zero;
 				PunktyCLS [g].pkt = PStart;
 				PunktyCLS [g++].clr = false;
 			}
@@ -681,9 +678,8 @@ public class RuchMyszki : MonoBehaviour
 					podobienstw *= -1;
 				}
 				float podobienstwo = porownaj (ImagePodWynik.sprite.texture, ImagePodWzor.sprite.texture);
-				float dM = 3f;
 				double M = 4 - (Prezydent.Kraina / 10d);
-				dM = 2.5f + (Prezydent.Kraina / 10f);
+				float dM = 2.5f + (Prezydent.Kraina / 10f);
 				procentP = Mathf.Pow((float)Math.Tanh(podobienstw * M), dM);
 				if (procentP > 1) {
 					procentP = 1;
@@ -958,7 +954,6 @@ public class RuchMyszki : MonoBehaviour
 		Color[] img2_p = img2.GetPixels(0, 0, img2.width, img2.height, 0);
 
 
-    	float result = 0;
     	int roznic = 0;
     	int rowne = 0;
     	float rozn = 0.1f;
@@ -977,9 +972,7 @@ public class RuchMyszki : MonoBehaviour
 				}
 	    	}
     	}
-    	result = (rowne * 100f)/(rowne + roznic);
-
-    	return result;
+    	return (rowne * 100f)/(rowne + roznic);
     }
 
     private float srednia(Color[] blok, int elementow)
@@ -1030,8 +1023,7 @@ public class RuchMyszki : MonoBehaviour
     	float sd1 = Mathf.Sqrt(sumamianownikowi1 / iles);
     	float sd2 = Mathf.Sqrt(sumamianownikow2 / iles);
     	float cov = (sumalicznikowi / iles);
-    	float korelacja = cov / (sd1 * sd2);
-    	return korelacja;
+    	return cov / (sd1 * sd2);
     }
 
 	public static void CzyscImage(Texture2D zrodlo, Color Kolor)
@@ -1060,7 +1052,6 @@ public class RuchMyszki : MonoBehaviour
 			for (int Y = 0; Y < baseTexture.height; Y++)
 			{
 				SourceColorP1[X + Y * baseTexture.width] = kolor;
-				SourceColorP1[X + Y * baseTexture.width].a = 0;
 			}
 		}
 		baseTexture.SetPixels(0, 0, baseTexture.width, baseTexture.height, SourceColorP1);
@@ -1185,9 +1176,7 @@ public class RuchMyszki : MonoBehaviour
 
 		int minuty = Mathf.FloorToInt(_czas / 60f);
 		int sekundy = Mathf.FloorToInt(_czas - minuty * 60);
-		string Czasik = minuty.ToString("00") + ":" + sekundy.ToString("00");
-
-		return Czasik;
+		return minuty.ToString("00") + ":" + sekundy.ToString("00");
 		}
 
 	// znaki na podsumowaniu

@@ -16,9 +16,7 @@ public class SaveLoad {
 		// FileMode.Create truncates an existing save before writing.
 		Stream stream = File.Open(filePath, FileMode.Create);
 		BinaryFormatter bf = new BinaryFormatter();
-		
-		VersionDeserializationBinder versionBinder = new VersionDeserializationBinder();
-		bf.Binder = versionBinder;
+		bf.Binder = new VersionDeserializationBinder();
 		
 		bf.Serialize(stream, data);
 		stream.Close();
@@ -32,17 +30,14 @@ public class SaveLoad {
 	/// A missing file makes File.Open throw FileNotFoundException.
 	/// </summary>
 	public static void Load(String filePath) {
-		SaveData data = new SaveData();
 		Stream stream = File.Open(filePath, FileMode.Open);
 		BinaryFormatter bf = new BinaryFormatter();
-		
-		VersionDeserializationBinder versionBinder = new VersionDeserializationBinder();
-		bf.Binder = versionBinder;
+		bf.Binder = new VersionDeserializationBinder();
 		
 		// The returned object is unused, because deserializing already fills Prezydent through
 		// SaveData's constructor.
 		try {
-			data = (SaveData) bf.Deserialize(stream);
+			bf.Deserialize(stream);
 		} finally {
 			stream.Close();
 		}

@@ -10,14 +10,12 @@ public sealed class VersionDeserializationBinder : SerializationBinder
 	{
 		if ( !String.IsNullOrEmpty( assemblyName ) && !String.IsNullOrEmpty( typeName ) )
 		{
-			Type typeToDeserialize = null;
-
 			// Ignores the assembly recorded in the file, so a save still loads after a rebuild
 			// changes the assembly's version.
 			assemblyName = Assembly.GetExecutingAssembly().FullName;
 
             // The following line of code returns the type.
-            typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+            Type typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
 
 			// Only SaveData is accepted, and any other type stops the load.
 			if (typeToDeserialize != typeof(SaveData))

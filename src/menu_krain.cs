@@ -51,7 +51,6 @@ public class menu_krain : MonoBehaviour {
 		GameObject.Find ("Button 1").GetComponent<UnityEngine.EventSystems.EventTrigger>().enabled=true;
 
 		int sum;
-		sum=0;
 		for (int k=2; k<10; k=k+1)
 		{
 			sum=0;
