@@ -29,7 +29,7 @@ public class Prezydent
         
         // With no save file, every level is zeroed and a fresh file is written, so the next start
         // loads it instead.
-        if (File.Exists(Application.persistentDataPath + "/RDrawScore.sav"))
+        if (File.Exists(SaveLoad.currentFilePath))
         {
             SaveLoad.Load();
         }

@@ -353,7 +353,7 @@ public class RuchMyszki : MonoBehaviour
 					float rozp2 = -(PStart.y - PStop.y) * maxb;
 
 					for (int wiersz4 = 0; wiersz4 < 1; wiersz4++) {
-						Rysowanie [RysowanieIle++] = new TablicaLinii (new Vector2 (PStart.x - srodek + UnityEngine.Random.Range (0, pozostalo) - rozp1, PStart.y - srodek + UnityEngine.Random.Range (0, pozostalo) - rozp2), new Vector2 (PStop.x - srodek + UnityEngine.Random.Range (0, pozostalo) + rozp1, PStop.y - srodek + UnityEngine.Random.Range (0, pozostalo) + rozp2), 1.2f, kolory [UnityEngine.Random.Range (0, 10)], (procentb * 0.2f) + 0.3f);
+						Rysowanie [RysowanieIle++] = new TablicaLinii (new Vector2 (PStart.x - srodek + UnityEngine.Random.Range (0, pozostalo) - rozp1, PStart.y - srodek + UnityEngine.Random.Range (0, pozostalo) - rozp2), new Vector2 (PStop.x - srodek + UnityEngine.Random.Range (0, pozostalo) + rozp1, PStop.y - srodek + UnityEngine.Random.Range (0, pozostalo) + rozp2), 1.2f, kolory [UnityEngine.Random.Range (0, kolory.Length)], (procentb * 0.2f) + 0.3f);
 					}//for
 
 					PStart = PStop;

@@ -141,7 +141,7 @@ public class menu_poziomow : MonoBehaviour {
 								Vector3 v=CalculateBezierPointM(t,pocz,cpocz,ckon1,ckon);
 								// Y is flipped because texture rows count from the bottom while
 								// the grid rows count from the top.
-								Drawing.PaintLine(new Vector2(cvv.x*160+rectOfImage.x, Mapka.sprite.texture.height-cvv.y*256-rectOfImage.y), new Vector2(v.x*160+rectOfImage.x, Mapka.sprite.texture.height-v.y*256-rectOfImage.y), 2, colorList[Random.Range(0,10)], 1,Mapka.sprite.texture);
+								Drawing.PaintLine(new Vector2(cvv.x*rectOfImage.width+rectOfImage.x, Mapka.sprite.texture.height-cvv.y*rectOfImage.height-rectOfImage.y), new Vector2(v.x*rectOfImage.width+rectOfImage.x, Mapka.sprite.texture.height-v.y*rectOfImage.height-rectOfImage.y), 2, colorList[Random.Range(0,colorList.Length)], 1,Mapka.sprite.texture);
 								cvv=v;
 							}
 						}
