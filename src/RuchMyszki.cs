@@ -368,10 +368,10 @@ public class RuchMyszki : MonoBehaviour
 
 		int g = 0;
 		for (int i = 0; i < KrzywePlanszyIle; i++) {
-			int Punkowrter = Mathf.CeilToInt (KrzywePlanszy [i].D / step);
+			int PunktowNaKrzywej = Mathf.CeilToInt (KrzywePlanszy [i].D / step);
 
-			for (int gi = 0; gi <= Punkowrter; gi++) {
-				float numerK = (float)gi / Punkowrter;
+			for (int gi = 0; gi <= PunktowNaKrzywej; gi++) {
+				float numerK = (float)gi / PunktowNaKrzywej;
 				Vector3 PStart = CalculateBezierPoint (numerK, KrzywePlanszy[i].P1, KrzywePlanszy[i].A2, KrzywePlanszy[i].A1, KrzywePlanszy[i].P2);
 				PunktyCLS [g] = new PunktyCLR ();
 				PunktyCLS [g].pkt = PStart;
@@ -610,8 +610,8 @@ public class RuchMyszki : MonoBehaviour
 				if (Time.realtimeSinceStartup - CzasAnimPodsumowania > 0.02f) {
 					AnimacjaPodsumowaniaFaza++;
 					if (AnimacjaPodsumowaniaFaza <= PodsumowanieCzas) {
-						CanvasNapisy [NapisPodsumowanieCzas].text = CzasToSting (AnimacjaPodsumowaniaFaza);
-						CzasToStings (CanvasNapisy, 4, -1, PodsumowanieCzas - AnimacjaPodsumowaniaFaza);
+						CanvasNapisy [NapisPodsumowanieCzas].text = CzasToString (AnimacjaPodsumowaniaFaza);
+						CzasToStrings (CanvasNapisy, 4, -1, PodsumowanieCzas - AnimacjaPodsumowaniaFaza);
 						// punktow razem - bonus czasu
 						PodsumowaniePunktyRazem += 1000;
 						CanvasNapisy [NapisPodsumowaniePunktyRazem].text = PodsumowaniePunktyRazem.ToString ();
@@ -1153,7 +1153,7 @@ public class RuchMyszki : MonoBehaviour
   	}
 
 	// znaki na podsumowaniu
-	private void CzasToStings(UnityEngine.UI.Text[] znaki, int _od, int _krok, float _czas)
+	private void CzasToStrings(UnityEngine.UI.Text[] znaki, int _od, int _krok, float _czas)
     {
 		if (_czas <= 0) {
 			_czas = 0;
@@ -1168,7 +1168,7 @@ public class RuchMyszki : MonoBehaviour
     	}
 	}
 
-	private string CzasToSting(float _czas)
+	private string CzasToString(float _czas)
 	{
 		if (_czas <= 0) {
 			_czas = 0;
@@ -1180,7 +1180,7 @@ public class RuchMyszki : MonoBehaviour
 		}
 
 	// znaki na podsumowaniu
-	private void CyfraToStings(UnityEngine.UI.Text[] znaki, int _od, int _krok, float _cyfra)
+	private void CyfraToStrings(UnityEngine.UI.Text[] znaki, int _od, int _krok, float _cyfra)
 	{
 		if (_cyfra <= 0) {
 			_cyfra = 0;

@@ -78,9 +78,9 @@ public class menu_poziomow : MonoBehaviour {
 		int a=9999; 
 		int aa=0;
 		Vector2 pocz=new Vector2();
-		Vector2 ckon=new Vector2();
+		Vector2 kon=new Vector2();
 		Vector2 cpocz=new Vector2();
-		Vector2 ckon1=new Vector2();
+		Vector2 ckon=new Vector2();
 		
 		
 		// The last split line is skipped; it is the text after the final newline.
@@ -125,20 +125,20 @@ public class menu_poziomow : MonoBehaviour {
 						pocz.y=float.Parse(number[k+1].Trim(), System.Globalization.CultureInfo.InvariantCulture);
 						cpocz.x=float.Parse(number[k+2].Trim(), System.Globalization.CultureInfo.InvariantCulture);
 						cpocz.y=float.Parse(number[k+3].Trim(), System.Globalization.CultureInfo.InvariantCulture);
-						ckon.x=float.Parse(number[k+4].Trim(), System.Globalization.CultureInfo.InvariantCulture);
-						ckon.y=float.Parse(number[k+5].Trim(), System.Globalization.CultureInfo.InvariantCulture);
-						ckon1.x=float.Parse(number[k+6].Trim(), System.Globalization.CultureInfo.InvariantCulture);
-						ckon1.y=float.Parse(number[k+7].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						kon.x=float.Parse(number[k+4].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						kon.y=float.Parse(number[k+5].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						ckon.x=float.Parse(number[k+6].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+						ckon.y=float.Parse(number[k+7].Trim(), System.Globalization.CultureInfo.InvariantCulture);
 						
 						{
 							// Control order is start, control1, control2, end. The curve is drawn
 							// as 25 straight pieces.
-							Vector3 cvv=CalculateBezierPointM(0,pocz,cpocz,ckon1,ckon);
+							Vector3 cvv=CalculateBezierPointM(0,pocz,cpocz,ckon,kon);
 							int segmentNum=25;
 							for (int nn = 1; nn <= segmentNum; nn++)
 							{
 								float t=nn/(float)segmentNum;
-								Vector3 v=CalculateBezierPointM(t,pocz,cpocz,ckon1,ckon);
+								Vector3 v=CalculateBezierPointM(t,pocz,cpocz,ckon,kon);
 								// Y is flipped because texture rows count from the bottom while
 								// the grid rows count from the top.
 								Drawing.PaintLine(new Vector2(cvv.x*rectOfImage.width+rectOfImage.x, Mapka.sprite.texture.height-cvv.y*rectOfImage.height-rectOfImage.y), new Vector2(v.x*rectOfImage.width+rectOfImage.x, Mapka.sprite.texture.height-v.y*rectOfImage.height-rectOfImage.y), 2, colorList[Random.Range(0,colorList.Length)], 1,Mapka.sprite.texture);
